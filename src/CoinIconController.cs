@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CoinIconController : MonoBehaviour {
+
+	/// <summary>
+	/// Removes the icon's whole object.
+	/// </summary>
+	public void DestroyIcon() {
+		Destroy (gameObject);
+	}
+}
