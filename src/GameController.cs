@@ -152,9 +152,9 @@ public class GameController : MonoBehaviour {
 
 	private void InitAds ()
 	{
-		// Only the Android game id is used here, on every platform.
+		// iPhone starts Unity Ads with iosGameId, Android with androidGameId.
 		string gameId = null;
-		gameId = androidGameId;
+		gameId = Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId;
 
 		if (string.IsNullOrEmpty (gameId)) {
 			Debug.LogError ("Failed to initialize Unity Ads. Game ID is null or empty.");

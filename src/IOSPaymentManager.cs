@@ -111,6 +111,7 @@ public class IOSPaymentManager : MonoBehaviour {
 	}
 
 	public void buyItem(string productId) {
+		ISN_Singleton<IOSInAppPurchaseManager>.Instance.BuyProduct(productId);
 	}
 
 	private void UnlockProducts(string productIdentifier)

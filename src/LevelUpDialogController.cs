@@ -75,7 +75,8 @@ public class LevelUpDialogController : MonoBehaviour
 		
 		SoundController.soundCTL.LevelUp();
 
-		// Saves after the level, coin and shell changes above so they persist together.
+		// Saves the level, exp, coin and shell changes above together.
 		GameController.gameCTL.SaveLevel();
+		GameController.gameCTL.SaveCoinAndShellExpStrength();
 	}
 }

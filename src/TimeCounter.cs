@@ -49,9 +49,7 @@ public class TimeCounter : MonoBehaviour
 			coinLabelClone.GetComponent<UILabel>().width = WeaponController.baseSpriteSize.width;
 			coinLabelClone.GetComponent<UILabel>().height = WeaponController.baseSpriteSize.height;
 			
-			// This sets the tween on the prefab rather than the clone, so it takes effect in
-			// clones made afterwards.
-			TweenPosition tweenPosition = coinLabelGO.GetComponent<TweenPosition>();
+			TweenPosition tweenPosition = coinLabelClone.GetComponent<TweenPosition>();
 			tweenPosition.from = new Vector3(fromLocationGO.transform.localPosition.x, fromLocationGO.transform.localPosition.y, fromLocationGO.transform.localPosition.z);
 			tweenPosition.to = new Vector3(fromLocationGO.transform.localPosition.x, fromLocationGO.transform.localPosition.y + 150, fromLocationGO.transform.localPosition.z);
 			

@@ -1,0 +1,54 @@
+// Stand-in for NGUI's UIButtonColor, UIButton and EventDelegate.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public class UIButtonColor : MonoBehaviour {
+	public enum State { Normal, Hover, Pressed, Disabled }
+	public Color defaultColor = Color.white, hover = Color.white;
+	[NonSerialized] public State state;
+
+	public void SetState(State state, bool instant) {
+		this.state = state;
+		UpdateColor(instant);
+	}
+
+	public void UpdateColor(bool instant) {
+		UIWidget w = GetComponent<UIWidget>();
+		if (w != null) w.color = state == State.Disabled ? Color.gray : state == State.Normal ? defaultColor : hover;
+	}
+}
+
+public class UIButton : UIButtonColor {
+	public string normalSprite;
+	public List<EventDelegate> onClick = new List<EventDelegate>();
+
+	void OnClick() {
+		if (state != State.Disabled) EventDelegate.Execute(onClick);
+	}
+}
+
+[Serializable]
+public class EventDelegate {
+	public MonoBehaviour target;
+	public string methodName;
+
+	public EventDelegate() { }
+
+	public EventDelegate(MonoBehaviour target, string methodName) {
+		this.target = target;
+		this.methodName = methodName;
+	}
+
+	public void Execute() {
+		if (target == null) return;
+		MethodInfo m = target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+		if (m == null) throw new MissingMethodException(target.GetType().Name, methodName);
+		m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+	}
+
+	public static void Execute(List<EventDelegate> list) {
+		if (list != null) foreach (EventDelegate d in list.ToArray()) d.Execute();
+	}
+}
