@@ -33,19 +33,22 @@ public class UIButton : UIButtonColor {
 public class EventDelegate {
 	public MonoBehaviour target;
 	public string methodName;
+	public string[] parameters = new string[0];
 
 	public EventDelegate() { }
 
-	public EventDelegate(MonoBehaviour target, string methodName) {
+	public EventDelegate(MonoBehaviour target, string methodName, params string[] parameters) {
 		this.target = target;
 		this.methodName = methodName;
+		this.parameters = parameters;
 	}
 
 	public void Execute() {
 		if (target == null) return;
-		MethodInfo m = target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+		Type[] types = Array.ConvertAll(parameters, p => typeof(string));
+		MethodInfo m = target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, types, null);
 		if (m == null) throw new MissingMethodException(target.GetType().Name, methodName);
-		m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+		m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, parameters, null);
 	}
 
 	public static void Execute(List<EventDelegate> list) {

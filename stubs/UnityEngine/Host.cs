@@ -39,7 +39,9 @@ namespace UnityEngine {
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
 		public static void Reset() {
-			all = new List<GameObject>();
+			foreach (GameObject go in all.ToList()) {
+				Kill(go);
+			}
 			coroutines = new List<Coroutine>();
 			doomed = new List<(Object, float)>();
 			contacts = new HashSet<(Collider2D, Collider2D)>();
@@ -56,10 +58,9 @@ namespace UnityEngine {
 		}
 
 		public static void LoadScene(string name) {
-			foreach (GameObject go in all) {
+			foreach (GameObject go in all.ToList()) {
 				Kill(go);
 			}
-			all = new List<GameObject>();
 			coroutines.Clear();
 			doomed.Clear();
 			contacts.Clear();
