@@ -507,7 +507,7 @@ public static class Scenes {
 		lddc.fishItemUI = Host.Prefab(fishCell);
 
 		// Mission notification
-		GameObject note = gc.notificationGO = GO("MissionNotification", ui);
+		GameObject note = gc.notificationGO = GO("MissionNotification", ui, active: false);
 		MissionNotification mn = Add<MissionNotification>(note);
 		mn.uiSprite = Sprite("Fish", note, "ca1");
 		mn.coinLabel = Label("Coin", note);
@@ -516,7 +516,9 @@ public static class Scenes {
 		nuc.fromPosition = GO("NotificationFrom", ui, 0, 460);
 		nuc.toPosition = GO("NotificationTo", ui, 0, 250);
 		note.transform.localPosition = nuc.fromPosition.transform.localPosition;
-		Add<UIPlayTween>(note);
+		UIPlayTween slide = Add<UIPlayTween>(note);
+		slide.ifDisabledOnPlay = EnableCondition.EnableThenPlay;
+		slide.disableWhenFinished = DisableCondition.DisableAfterReverse;
 		Tween<TweenPosition>(note, 0.5f, false, D(nuc, "PlayReverse"));
 	}
 	#endregion

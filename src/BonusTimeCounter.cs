@@ -58,6 +58,7 @@ public class BonusTimeCounter : MonoBehaviour {
 	}
 
 	public void Done (){
+		isConfirmed = true;
 		timeLabel.text = "00:00:00";
 		bonusIcon.GetComponent<TweenRotation>().enabled = true;
 		bonusIcon.GetComponent<TweenScale>().enabled = true;

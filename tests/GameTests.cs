@@ -304,6 +304,9 @@ public class GameTests {
 			Assert.Equal(0, Game.accomplishAmount);
 			Assert.Equal(10, GameController.currentShell);
 			Assert.Equal("+100", Game.notificationGO.GetComponent<MissionNotification>().coinLabel.text);
+			Assert.True(Game.notificationGO.activeSelf);
+			w.Run("wait 7");
+			Assert.False(Game.notificationGO.activeSelf);
 			Assert.Equal(1, World.Saved<int>("MISSION_INDEX_DIR"));
 		}
 	}

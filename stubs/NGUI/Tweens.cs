@@ -6,6 +6,7 @@ using AnimationOrTween;
 
 namespace AnimationOrTween {
 	public enum DisableCondition { DisableAfterReverse = -1, DoNotDisable = 0, DisableAfterForward = 1 }
+	public enum EnableCondition { DoNothing = 0, EnableThenPlay }
 }
 
 public abstract class UITweener : MonoBehaviour {
@@ -87,6 +88,7 @@ public class UIPlayTween : MonoBehaviour {
 	public GameObject tweenTarget;
 	public bool resetOnPlay, resetIfDisabled;
 	public DisableCondition disableWhenFinished;
+	public EnableCondition ifDisabledOnPlay;
 	[NonSerialized] bool playing, forward;
 
 	GameObject Target { get { return tweenTarget != null ? tweenTarget : gameObject; } }
@@ -94,6 +96,7 @@ public class UIPlayTween : MonoBehaviour {
 	public void Play(bool forward) {
 		this.forward = forward;
 		playing = true;
+		if (ifDisabledOnPlay == EnableCondition.EnableThenPlay) Target.SetActive(true);
 		foreach (UITweener tw in Target.GetComponents<UITweener>()) {
 			bool wasEnabled = tw.enabled;
 			tw.Play(forward);
