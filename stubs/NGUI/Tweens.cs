@@ -22,8 +22,6 @@ public abstract class UITweener : MonoBehaviour {
 		enabled = true;
 	}
 
-	public void PlayForward() { Play(true); }
-
 	public void PlayReverse() { Play(false); }
 
 	public void ResetToBeginning() {

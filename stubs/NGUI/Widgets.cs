@@ -22,7 +22,7 @@ public class UIPanel : MonoBehaviour {
 }
 
 public class UIGrid : MonoBehaviour {
-	public float cellWidth, cellHeight;
+	public float cellWidth;
 
 	public void Reposition() {
 		int n = 0;
@@ -54,5 +54,4 @@ public static class NGUITools {
 
 public static class RealTime {
 	public static float deltaTime { get { return Time.unscaledDeltaTime; } }
-	public static float time { get { return Time.realtimeSinceStartup; } }
 }

@@ -24,7 +24,6 @@ namespace UnityEngine {
 	public class Animator : Behaviour {
 		Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool value) && value; }
 	}
 
 	public class SpriteRenderer : Component {

@@ -104,14 +104,6 @@ namespace UnityEngine {
 			return list.ToArray();
 		}
 
-		public T GetComponentInChildren<T>() {
-			T found = GetComponent<T>();
-			for (int i = 0; found == null && i < transform.childCount; i++) {
-				found = transform.GetChild(i).gameObject.GetComponentInChildren<T>();
-			}
-			return found;
-		}
-
 		public static GameObject[] FindGameObjectsWithTag(string tag) {
 			List<GameObject> list = new List<GameObject>();
 			foreach (GameObject go in Host.SceneObjects) {
@@ -138,7 +130,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 
 		public T GetComponentInParent<T>() {
 			for (Transform t = transform; t != null; t = t.parent) {
@@ -178,7 +169,7 @@ namespace UnityEngine {
 		[NonSerialized] internal List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Vector3 localEulerAngles;
+		public Vector3 eulerAngles;
 
 		public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
 
@@ -204,7 +195,6 @@ namespace UnityEngine {
 			set { localPosition = m_parent == null ? value : value - m_parent.position; }
 		}
 
-		public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
@@ -216,7 +206,5 @@ namespace UnityEngine {
 			}
 			return null;
 		}
-
-		public Transform Find(string name) { return FindChild(name); }
 	}
 }

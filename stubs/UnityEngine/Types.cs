@@ -32,7 +32,6 @@ namespace UnityEngine {
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -55,9 +54,6 @@ namespace UnityEngine {
 
 		public static Color white { get { return new Color(1f, 1f, 1f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
-		public static Color Lerp(Color x, Color y, float t) {
-			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-		}
 		public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
 		public static bool operator !=(Color x, Color y) { return !(x == y); }
 		public override bool Equals(object o) { return o is Color c && c == this; }
@@ -87,7 +83,6 @@ namespace UnityEngine {
 		public static float unscaledDeltaTime { get { return Host.FrameTime; } }
 		public static float time { get { return Host.time; } }
 		public static float realtimeSinceStartup { get { return Host.realtime; } }
-		public static int frameCount { get { return Host.frame; } }
 		public static float timeScale { get { return Host.timeScale; } set { Host.timeScale = value; } }
 	}
 
