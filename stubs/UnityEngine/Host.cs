@@ -367,14 +367,12 @@ namespace UnityEngine {
 		}
 
 		static void StepPhysics() {
+			List<Collider2D> colliders = new List<Collider2D>();
 			foreach (GameObject go in SceneObjects.Where(g => g.activeInHierarchy)) {
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
 				if (body != null) {
 					go.transform.position += (Vector3)(body.velocity * (FrameTime * timeScale));
 				}
-			}
-			List<Collider2D> colliders = new List<Collider2D>();
-			foreach (GameObject go in SceneObjects.Where(g => g.activeInHierarchy)) {
 				colliders.AddRange(go.GetComponents<Collider2D>().Where(c => c.enabled && !c.destroyed));
 			}
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
