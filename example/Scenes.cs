@@ -142,7 +142,7 @@ public static class Scenes {
 		GameObject root = GO("UI Root", tag: LIB.UI_ROOT_TAG);
 		logo.fromPoint = GO("FromPoint", root, 0, -400);
 		logo.toPoint = GO("ToPoint", root, 0, -200);
-		UILabel text = Label("TextLogo", root, "SEA FISH SHOOTER", false);
+		UILabel text = Label("TextLogo", root, "FISH SHOOTER", false);
 		logo.textLogo = text.gameObject;
 		Tween<TweenPosition>(logo.textLogo, 1, true, D(logo, "StartGame"));
 		GameObject image = Sprite("Logo", root, "logo", 512, 256).gameObject;
@@ -273,7 +273,7 @@ public static class Scenes {
 
 		gc.homeMenuGO = Sprite("HomeMenu", ui, "home", 1280, 720).gameObject;
 		Tween<TweenAlpha>(gc.homeMenuGO, 1, false).to = 0;
-		Label("Title", gc.homeMenuGO, "SEA FISH SHOOTER");
+		Label("Title", gc.homeMenuGO, "FISH SHOOTER");
 		UIPlayTween hide = Add<UIPlayTween>(Button("PlayButton", gc.homeMenuGO, D(gc, "PlayGame")));
 		hide.tweenTarget = gc.homeMenuGO;
 		hide.disableWhenFinished = DisableCondition.DisableAfterForward;

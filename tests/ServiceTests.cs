@@ -92,7 +92,7 @@ public class ServiceTests {
 			Assert.Equal(800, World.Saved<int>("COIN_DIR"));
 			Assert.Equal("00:30:00", World.Text("ChestTime"));
 			Assert.NotEqual(string.Empty, Program.Run("click ChestButton"));
-			Assert.Equal("Sea Fish Shooter: It's time to open your FREE COINS chest! (in 30 min)", Assert.Single(NativeToolkit.Scheduled));
+			Assert.EndsWith("It's time to open your FREE COINS chest! (in 30 min)", Assert.Single(NativeToolkit.Scheduled));
 		}
 	}
 

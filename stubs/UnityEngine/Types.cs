@@ -99,7 +99,7 @@ namespace UnityEngine {
 		public static string persistentDataPath {
 			get {
 				string value = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
-				return string.IsNullOrEmpty(value) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "SeaFishShooter") : value;
+				return string.IsNullOrEmpty(value) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "FishShooter") : value;
 			}
 		}
 
