@@ -107,6 +107,7 @@ public class EarnCoinController : MonoBehaviour {
         {
 			ShowGetFreeCoinLabel(shareFBCoin, "Share FB");
 			GameController.currentCoin += shareFBCoin;
+			GameController.gameCTL.SaveCoinAndShellExpStrength();
 
         }
     }
@@ -133,6 +134,7 @@ public class EarnCoinController : MonoBehaviour {
 
 			ShowGetFreeCoinLabel(likeFBCoin, "like FB page");
 			GameController.currentCoin += likeFBCoin;
+			GameController.gameCTL.SaveCoinAndShellExpStrength();
 		} else {
 			earnCoinLabel.text = "No internet connection!";
 		}
@@ -163,6 +165,7 @@ public class EarnCoinController : MonoBehaviour {
 
 			ShowGetFreeCoinLabel(rateCoin, "rating app");
 			GameController.currentCoin += rateCoin;
+			GameController.gameCTL.SaveCoinAndShellExpStrength();
 		} else {
 			earnCoinLabel.text = "No internet connection!";
 		}
@@ -204,6 +207,7 @@ public class EarnCoinController : MonoBehaviour {
 
 	private void OpenMoreGame () {
 		GameController.currentCoin += moreGameCoin;
+		GameController.gameCTL.SaveCoinAndShellExpStrength();
 		
 		if(Application.platform == RuntimePlatform.Android) {
 			Application.OpenURL(GameController.gameCTL.android_Store_URl);
@@ -253,6 +257,7 @@ public class EarnCoinController : MonoBehaviour {
 	private void OpenVideo () {
 		ShowGetFreeCoinLabel(videoCoin, "watch video");
 		GameController.currentCoin += videoCoin;
+		GameController.gameCTL.SaveCoinAndShellExpStrength();
 		GameController.gameCTL.ShowVideoAds();
 		
 	}

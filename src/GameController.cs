@@ -553,6 +553,7 @@ public class GameController : MonoBehaviour {
 	public void AddCoinShortTime ()
 	{
 		currentCoin += gainCoinAfterShortTime;
+		SaveCoinAndShellExpStrength ();
 	}
 
 	/// <summary>

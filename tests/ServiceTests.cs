@@ -137,6 +137,7 @@ public class ServiceTests {
 			Assert.Equal(300, GameController.currentCoin);
 			w.Run("wait 0.9");
 			Assert.Equal(310, GameController.currentCoin);
+			Assert.Equal(310, World.Saved<int>("COIN_DIR"));
 			GameObject label = World.Find("FloatingCoinLabel(Clone)");
 			Assert.Equal("+10", label.GetComponent<UILabel>().text);
 			Assert.Equal(new Vector3(500, -300, 0), label.GetComponent<TweenPosition>().from);
@@ -184,7 +185,12 @@ public class ServiceTests {
 	public void Job19_EarnCoinsPaysForShareLikeRateMoreGamesAndVideo() {
 		using (World w = Open()) {
 			w.Run("click EarnCoinButton");
-			w.Run(EarnButtons.Select(b => "click " + b).ToArray());
+			foreach (string b in EarnButtons) {
+				int coins = GameController.currentCoin;
+				w.Run("click " + b);
+				Assert.True(GameController.currentCoin > coins, b);
+				Assert.Equal(GameController.currentCoin, World.Saved<int>("COIN_DIR"));
+			}
 			Assert.Equal(650, GameController.currentCoin);
 			Assert.Equal("You earned 50 coin from watch video", EarnLabel());
 			List<string> printed = w.Take();
