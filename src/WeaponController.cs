@@ -48,8 +48,8 @@ public class WeaponController : MonoBehaviour {
 		if (!Input.GetMouseButtonDown(0)) {
 			return;
 		}
-		// Khi có dialog thì bóng mờ nhận cú chạm
-		if (GameController.gameCTL.shadowGO.activeSelf) {
+		// Khi có dialog thì bóng mờ nhận cú chạm; không bắn ở menu chính hay khi game đang dừng
+		if (GameController.gameCTL.shadowGO.activeSelf || GameController.gameCTL.homeMenuGO.activeSelf || Time.timeScale == 0) {
 			return;
 		}
 

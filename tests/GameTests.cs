@@ -71,6 +71,9 @@ public class GameTests {
 			w.Run("click PauseButton", "click HomeButton", "wait 1.2");
 			Assert.True(Game.homeMenuGO.activeSelf);
 			Assert.Equal(1f, Game.homeMenuGO.GetComponent<UIWidget>().alpha);
+			int coins = GameController.currentCoin;
+			w.Run("tap 640 600");
+			Assert.Equal(coins, GameController.currentCoin);
 			w.Run("click RateButton", "click MoreButton");
 			Assert.Equal(new[] { "open url: https://fishgame.example/rate/android", "open url: https://fishgame.example/store/android" },
 				w.Take().Where(l => l.StartsWith("open url")));

@@ -272,6 +272,7 @@ public class ServiceTests {
 				ES2.Save(0, "Core.dll?tag=" + tag);
 			}
 			w.Restart();
+			w.Run("click PlayButton", "wait 1");
 			string[] icons = { "BombIcon", "BreadIcon", "LightingIcon" };
 			foreach (var (open, dialog, close, icon) in new[] {
 				("click PauseButton", "PauseDialog", "PauseCloseButton", null),
@@ -286,6 +287,8 @@ public class ServiceTests {
 				Assert.True(Active(dialog), dialog);
 				Assert.Equal(dialog != "InviteDialog", Active("Shadow"));
 				Assert.Equal(0f, Time.timeScale);
+				w.Run("tap 640 600");
+				Assert.Equal(dialog == "CoinNotificationDialog", Active("CoinNotificationDialog"));
 				if (icon != null) {
 					Assert.Equal(icons.Select(i => i == icon), icons.Select(Active));
 				}
@@ -294,6 +297,8 @@ public class ServiceTests {
 				Assert.False(Active("Shadow"), dialog);
 				Assert.Equal(1f, Time.timeScale);
 			}
+			w.Run("tap 640 600");
+			Assert.True(Active("CoinNotificationDialog"));
 		}
 	}
 
