@@ -445,7 +445,7 @@ public static class Scenes {
 		// Leaderboard, earn coins, invite
 		GameObject board = gc.leaderBoardDialogGO = Dialog("LeaderBoardDialog", ui, "LeaderBoardCloseButton", gc, "ToggleLeaderBoardDialog");
 		LeaderBoardController lbc = Add<LeaderBoardController>(board);
-		Add<FM>(board);
+		FM fm = Add<FM>(board);
 		GameObject me = GO("UserInfo", board);
 		lbc.userInfoController = Add<UserInfoController>(me);
 		lbc.userInfoController.nameLabel = Label("Name", me);
@@ -456,7 +456,7 @@ public static class Scenes {
 		lbc.gainInviteLabel = Label("Coin", lbc.gainInviteGO);
 		lbc.congratsGO = Label("Congrats", board, "Congratulations!", false).gameObject;
 		lbc.errorGo = Label("Error", board, "Something went wrong", false).gameObject;
-		lbc.facebookLoginButton = Button("FacebookLoginButton", board);
+		lbc.facebookLoginButton = Button("FacebookLoginButton", board, D(fm, "Login"));
 		lbc.facebookInviteButton = Button("FacebookInviteButton", board, D(gc, "ToggleInviteNotification"));
 		lbc.facebookInviteButton.SetActive(false);
 

@@ -14,6 +14,24 @@ public class FM : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Đăng nhập Facebook từ nút trên dialog; lần đăng nhập đầu tiên được thưởng coin.
+	/// </summary>
+	public void Login() {
+		FB.LogInWithReadPermissions(new List<string>() { "public_profile", "user_friends" }, LoginCallback);
+	}
+
+	private void LoginCallback(ILoginResult result) {
+		if (result.Error == null && !result.Cancelled) {
+			if (!ES2.Exists(LIB.BONUS_LOGIN_FB_DIR)) {
+				GameController.currentCoin += GameController.gainLoginFBCoin;
+				GameController.gameCTL.SaveCoinAndShellExpStrength();
+				ES2.Save(true, LIB.BONUS_LOGIN_FB_DIR);
+			}
+			GetComponent<LeaderBoardController>().UpdateDialogInfo();
+		}
+	}
+
+	/// <summary>
 	/// Gửi tổng EXP của người chơi làm điểm lên Facebook.
 	/// </summary>
 	public void SetScore() {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Facebook.Unity;
 using I2.Loc;
 using UnityEngine;
 using Xunit;
@@ -311,12 +310,15 @@ public class ServiceTests {
 			w.Run("click LeaderBoardButton");
 			Assert.Equal(new[] { "YOU", "940" }, new[] { World.Text("Name"), World.Text("Score") });
 			Assert.Equal("[f4ea00]100[-]", Label("LoginBonus", "Coin"));
-			w.Run("click LeaderBoardCloseButton", "wait 0.5");
-			FB.LogInWithReadPermissions();
 			w.Take();
-			w.Run("click LeaderBoardButton");
-			Assert.Contains("FB: POST /me/scores score=940", w.Take());
+			w.Run("click FacebookLoginButton");
+			Assert.Equal(new[] { "FB: logged in", "FB: POST /me/scores score=940" }, w.Take().Where(l => l.StartsWith("FB")));
+			Assert.Equal(new[] { 400, 400 }, new[] { GameController.currentCoin, World.Saved<int>("COIN_DIR") });
 			Assert.False(Active("LoginBonus"));
+			Assert.Equal("[f4ea00]1000[-]", Label("InviteBonus", "Coin"));
+			w.Restart();
+			w.Run("click LeaderBoardButton", "click FacebookLoginButton");
+			Assert.Equal(400, GameController.currentCoin);
 		}
 	}
 
