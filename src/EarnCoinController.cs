@@ -245,7 +245,7 @@ public class EarnCoinController : MonoBehaviour {
 					OpenVideo();
 					ES2.Save(myDate.ToString("s").Replace("T", " "), "Core.dll?tag=BONUS_WATCH_VIDEO_DIR");
 				} else {
-					earnCoinLabel.text = "Video is enable in " + videoTime + " seconds";
+					earnCoinLabel.text = "Video is enable in " + (videoTime - Convert.ToInt32(diff.TotalSeconds)) + " seconds";
 				}
 			}
 		} else {

@@ -119,6 +119,7 @@ public class FishController : MonoBehaviour {
                         curTime = -1;
                         return;
                     }
+                    curTime = Time.realtimeSinceStartup;
                     // Range(0, 100) gives 0 to 99, so a hit lands when the roll is at most
                     // killFishRate * 100; a rate of 0.3 lands 31 rolls in 100.
                     if (UnityEngine.Random.Range(0, 100) <= (int)(GameController.gameCTL.killFishRate * 100))
@@ -205,9 +206,22 @@ public class FishController : MonoBehaviour {
                     break;
                 case "BREAD_EFFECT":
                     GameObject breadGO = other.gameObject;
+                    this.isBreadEffect = false;
                     this.StartMoving();
                     break;
                 // Fish leaving the play area are destroyed without any reward.
+                case "OUT_OF_AREA":
+                    Destroy(this.gameObject);
+                    break;
+            }
+        }
+        else {
+            switch (other.gameObject.tag)
+            {
+                case "BREAD_EFFECT":
+                    this.isBreadEffect = false;
+                    this.StartMoving();
+                    break;
                 case "OUT_OF_AREA":
                     Destroy(this.gameObject);
                     break;
@@ -295,8 +309,8 @@ public class FishController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Special fish get coins only: no experience, strength, diary entry or death animation, and
-    /// their colliders stay on.
+    /// Special fish get coins only: no experience, strength, diary entry or death animation; the
+    /// fish is removed at the end of the frame, so it pays once.
     /// </summary>
     public void HandleSpecialFishDie()
     {
@@ -335,6 +349,8 @@ public class FishController : MonoBehaviour {
         GameController.gameCTL.UpdateCoinUI(); // Cập nhật số coin hiện tại lên UI
 
         GameController.gameCTL.SaveCoinAndShellExpStrength();// Lưu lại thông tin
+
+        Destroy(this.gameObject);
     }
 
     // Dừng di chuyển

@@ -40,7 +40,7 @@ public class FishLevelGenerator : MonoBehaviour {
 		int amountDif = 0;
 		// A special fish wave spawns only once per generator, and only while no other is shown.
 		if(!fishPrefab.GetComponent<FishController>().isNormalFish){			
-			if(fishList != null){
+			if(fishList != null && fishList.Count > 0){
 				return;
 			}
 			if(!GameController.gameCTL.isSpecialFishAppear){

@@ -30,6 +30,8 @@ public class LevelDetailDialogController : MonoBehaviour {
             {
                 Destroy(fishGrid.transform.GetChild(i).gameObject);
             }
+			// Destroy waits for the end of the frame; detached, the old cells are left out of Reposition.
+			fishGrid.transform.DetachChildren();
 
 			// Cells are square and sized from the scroll panel height, so a taller panel gives
 			// larger fish cells.

@@ -64,6 +64,9 @@ public class ShopGunItemController : MonoBehaviour {
 
 			GameController.gameCTL.SaveWeapon();
 			unlockButton.SetActive (false);
+			statusGO.SetActive (true);
+			priceLabel.gameObject.SetActive(false);
+			labelGO.SetActive (false);
 			
 			GameController.gameCTL.SaveCoinAndShellExpStrength();
 		SoundController.soundCTL.Coin();

@@ -94,6 +94,8 @@ public class GameTests {
 		using (World w = new World()) {
 			w.Run("click WheelCloseButton", "wait 0.5");
 			Assert.Empty(World.Fish());
+			// Unity's serializer leaves a generator's list empty, not null.
+			Game.GetComponents<FishLevelGenerator>().Single(g => !g.fishPrefab.GetComponent<FishController>().isNormalFish).fishList = new List<GameObject>();
 			w.Run("wait 4.5");
 			List<FishController> wave = World.Fish();
 			Assert.Equal(12, wave.Count);
@@ -104,8 +106,24 @@ public class GameTests {
 			Assert.All(wave, f => Assert.True(f.GetComponent<Rigidbody2D>().velocity.magnitude > 0));
 			w.Run("wait 21");
 			Assert.All(wave, f => Assert.True(f == null));
-			Assert.Single(World.Fish(), f => !f.isNormalFish);
+			FishController special = World.Fish().Single(f => !f.isNormalFish);
 			Assert.Contains(World.Fish(), f => f.isNormalFish);
+			w.Run("wait 20");
+			Assert.True(special == null);
+			Assert.DoesNotContain(World.Fish(), f => !f.isNormalFish);
+		}
+	}
+
+	[Fact]
+	public void Rule_ASpecialFishPaysItsCoinsOnceAndIsGone() {
+		using (World w = new World()) {
+			Play(w).Run("wait 33");
+			FishController special = World.Fish().Single(f => !f.isNormalFish);
+			int coins = GameController.currentCoin;
+			w.TapAt(special.transform.position);
+			Host.Frame();
+			Assert.True(special == null);
+			Assert.Equal(coins - 1 + special.gainCoin, GameController.currentCoin);
 		}
 	}
 
@@ -344,6 +362,9 @@ public class GameTests {
 			Assert.Equal("2", lockOf(4).text);
 			Assert.Equal("3", lockOf(8).text);
 			Assert.Equal("+10", grid.GetChild(0).FindChild("Coin").GetComponent<UILabel>().text);
+			w.Run("click LevelDetailCloseButton", "wait 0.5", "click LevelBar", "wait 0.2");
+			Assert.Equal(19, grid.childCount);
+			Assert.Equal(0f, grid.GetChild(0).localPosition.x);
 		}
 	}
 

@@ -209,12 +209,13 @@ public class ServiceTests {
 			}
 			ES2.Save(true, "Core.dll?tag=BONUS_LIKE_PAGE_DIR");
 			ES2.Save(true, "Core.dll?tag=BONUS_RATE_APP_DIR");
-			string[] refused = { "Share Button is disabled until ", "You've already liked FB Page!", "You've already rated App!", "More game is disabled until ", "Video is enable in 3600 seconds" };
+			string[] refused = { "Share Button is disabled until ", "You've already liked FB Page!", "You've already rated App!", "More game is disabled until ", "Video is enable in " };
 			w.Run("click EarnCoinButton");
 			for (int i = 0; i < EarnButtons.Length; i++) {
 				w.Run("click " + EarnButtons[i]);
 				Assert.StartsWith(refused[i], EarnLabel());
 			}
+			Assert.Matches("^Video is enable in (9|10) seconds$", EarnLabel());
 			Assert.Equal(300, GameController.currentCoin);
 			foreach (string tag in timed) {
 				SaveAgo(tag, 3601);

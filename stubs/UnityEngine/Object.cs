@@ -196,6 +196,7 @@ namespace UnityEngine {
 		}
 
 		public int childCount { get { return children.Count; } }
+		public void DetachChildren() { foreach (Transform child in new List<Transform>(children)) child.parent = null; }
 		public Transform GetChild(int index) { return children[index]; }
 
 		public Transform FindChild(string name) {
