@@ -34,6 +34,9 @@ public class EarnCoinController : MonoBehaviour {
 
 	public UILabel earnCoinLabel;
 
+	// Server time of the share in progress, saved as the cooldown start once the share succeeds
+	private string shareDate;
+
 
 	 // Function show free coin label
     public void ShowGetFreeCoinLabel(int amountOfCoin, string fromText) {
@@ -65,8 +68,8 @@ public class EarnCoinController : MonoBehaviour {
 			DateTime myDate = DateTime.ParseExact(www.text, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture); 
 			
 			if(!ES2.Exists("Core.dll?tag=BONUS_SHARE_FB_DIR")) {
+				shareDate = myDate.ToString("s").Replace("T", " ");
 				ShareFB();
-				ES2.Save(myDate.ToString("s").Replace("T", " "), "Core.dll?tag=BONUS_SHARE_FB_DIR");
 			} else {
 				
 				DateTime lastLogin = DateTime.ParseExact(ES2.Load<string>("Core.dll?tag=BONUS_SHARE_FB_DIR"), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture); 
@@ -74,8 +77,8 @@ public class EarnCoinController : MonoBehaviour {
 				
 				if(diff.TotalSeconds >= shareFBTime) {
 
+					shareDate = myDate.ToString("s").Replace("T", " ");
 					ShareFB();
-					ES2.Save(myDate.ToString("s").Replace("T", " "), "Core.dll?tag=BONUS_SHARE_FB_DIR");
 				} else {
 					earnCoinLabel.text = "Share Button is disabled until " + LIB.getTimeFromSecond(shareFBTime - Convert.ToInt32(diff.TotalSeconds));
 				}
@@ -93,11 +96,14 @@ public class EarnCoinController : MonoBehaviour {
             FB.ShareLink(new System.Uri(GameController.gameCTL.android_URL), "You have to try, this game is awesome!",
             "Keep calm and become the king of Sea Fish Shooter", null, ShareCallback);
         }
-
-        if(Application.platform == RuntimePlatform.IPhonePlayer)
+        else if(Application.platform == RuntimePlatform.IPhonePlayer)
         {
             FB.ShareLink(new System.Uri(GameController.gameCTL.iOS_URL), "You have to try, this game is awesome!",
             "Keep calm and become the king of Sea Fish Shooter", null, ShareCallback);
+        }
+        else
+        {
+            ShowUnsupportLabel();
         }
 	}
 
@@ -108,6 +114,7 @@ public class EarnCoinController : MonoBehaviour {
 			ShowGetFreeCoinLabel(shareFBCoin, "Share FB");
 			GameController.currentCoin += shareFBCoin;
 			GameController.gameCTL.SaveCoinAndShellExpStrength();
+			ES2.Save(shareDate, "Core.dll?tag=BONUS_SHARE_FB_DIR");
 
         }
     }

@@ -265,7 +265,7 @@ public class GameController : MonoBehaviour {
 
 		//Load Nhiệm vụ đầu tiên của Game
 		if (missionIndex >= missionList.Length) {
-			missionIndex = UnityEngine.Random.Range (0, missionList.Length - 1);
+			missionIndex = UnityEngine.Random.Range (0, missionList.Length);
 		}
 		currentMissionItem = missionList [missionIndex];
 			
@@ -933,7 +933,7 @@ public class GameController : MonoBehaviour {
 				// of the list a random mission is picked, and progress restarts at 0.
 				missionIndex++;
 				if (missionIndex >= missionList.Length){
-					missionIndex = UnityEngine.Random.Range (0, missionList.Length - 1);
+					missionIndex = UnityEngine.Random.Range (0, missionList.Length);
 				}
 				currentMissionItem = missionList [missionIndex];
 				accomplishAmount = 0;

@@ -343,7 +343,7 @@ public class GameTests {
 			for (int i = 0; i < 5; i++) {
 				Game.KillFish("ca3-fish(Clone)");
 			}
-			Assert.InRange(Game.missionIndex, 0, 1);
+			Assert.InRange(Game.missionIndex, 0, 2);
 			Assert.Equal(0, Game.accomplishAmount);
 		}
 	}
