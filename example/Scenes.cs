@@ -182,7 +182,7 @@ public static class Scenes {
 		}).ToArray();
 		fireworks.fireworkObject = Enumerable.Range(1, 3).Select(i => Shot("firework" + i, "Untagged", 0)).ToArray();
 		fireworks.padding = 250;
-		GameObject[] nets = Enumerable.Range(0, 4).Select(i => Shot("net" + i, LIB.SPIDE_TAB, 60, typeof(SpideController))).ToArray();
+		GameObject[] nets = Enumerable.Range(0, 4).Select(i => Shot("net" + i, LIB.SPIDE_TAG, 60, typeof(SpideController))).ToArray();
 
 		// Game data
 		gc.iosGameId = "1111111";

@@ -107,7 +107,7 @@ public class FishController : MonoBehaviour {
             {
                 case "SPIDE":
 
-                    int dameValue = other.gameObject.GetComponent<SpideController>().damage;
+                    int damageValue = other.gameObject.GetComponent<SpideController>().damage;
 
                     // Two bullet hits within 0.007 s count as one: the second is ignored and the
                     // timer resets.
@@ -124,7 +124,7 @@ public class FishController : MonoBehaviour {
                     // killFishRate * 100; a rate of 0.3 lands 31 rolls in 100.
                     if (UnityEngine.Random.Range(0, 100) <= (int)(GameController.gameCTL.killFishRate * 100))
                     {
-                        hp -= dameValue;
+                        hp -= damageValue;
                     }
                     if (hp <= 0)
                     {

@@ -487,7 +487,7 @@ public class GameController : MonoBehaviour {
 	{
 		// The unclamped id is kept for the reward and the label. Levels beyond the list reuse the
 		// last LevelItem's data but still show and pay by their own number.
-		int __levelId = _levelId;
+		int unclampedLevelId = _levelId;
 		if (_levelId >= levelList.Length) {
 			_levelId = levelList.Length - 1;
 		}
@@ -517,7 +517,7 @@ public class GameController : MonoBehaviour {
 		gainCoinAfterLongTime = item.gainCoinAfterLongTime;
 
 		//Số tiền khi go mission
-		gainCoinByLevel = 500 + (int)(500f * (__levelId * 0.15f));
+		gainCoinByLevel = 500 + (int)(500f * (unclampedLevelId * 0.15f));
 		gainShellByLevel = item.gainShell;
 
 		coinLabel.text = currentCoin + "";
@@ -526,7 +526,7 @@ public class GameController : MonoBehaviour {
 		levelSpriteProgress.fillAmount = (float)currentExp / totalExp;
 		// The label number is 1-based and padded to two digits, so level id 6 shows "07" and level
 		// id 12 shows "13".
-		levelLabel.text = __levelId + 1 >= 10 ? (__levelId + 1).ToString () : "0" + (__levelId + 1).ToString ();
+		levelLabel.text = unclampedLevelId + 1 >= 10 ? (unclampedLevelId + 1).ToString () : "0" + (unclampedLevelId + 1).ToString ();
 
 		//Destroy các khởi tạo cá trước đó
 		FishLevelGenerator[] gen = GetComponents<FishLevelGenerator> ();

@@ -249,7 +249,7 @@ public class IOSPaymentManager : MonoBehaviour {
 				GameObject itemChild = null;
 				productList = new ProductModel();
 				
-				List<IOSProductTemplate> lstProductSKU = ISN_Singleton<IOSInAppPurchaseManager>.instance.Products.OrderBy(x=> x.Price).ToList();
+				List<IOSProductTemplate> storeProductList = ISN_Singleton<IOSInAppPurchaseManager>.instance.Products.OrderBy(x=> x.Price).ToList();
 				
 				// Find best deal
 				
@@ -259,23 +259,23 @@ public class IOSPaymentManager : MonoBehaviour {
 				float minCoinPrice = float.MaxValue;
 				float minShellPrice = float.MaxValue;
 				
-				for(int i = 0; i < lstProductSKU.Count; i++) {
+				for(int i = 0; i < storeProductList.Count; i++) {
 					
-					if(lstProductSKU[i].DisplayName.Contains("coins")) {
-						if(minCoinPrice > lstProductSKU[i].Price) {
-							minCoinPrice = lstProductSKU[i].Price;
+					if(storeProductList[i].DisplayName.Contains("coins")) {
+						if(minCoinPrice > storeProductList[i].Price) {
+							minCoinPrice = storeProductList[i].Price;
 							
-							string tmpValueStr = lstProductSKU[i].DisplayName.Replace(",", string.Empty).Split(' ')[0];
+							string tmpValueStr = storeProductList[i].DisplayName.Replace(",", string.Empty).Split(' ')[0];
 							if(tmpValueStr != null && tmpValueStr.Length > 0) {
 								bestDealCoinPrice = minCoinPrice / float.Parse(tmpValueStr);
 							}
 						}
-					} else if(lstProductSKU[i].DisplayName.Contains("shells")) {
+					} else if(storeProductList[i].DisplayName.Contains("shells")) {
 						
-						if(minShellPrice > lstProductSKU[i].Price) {
-							minShellPrice = lstProductSKU[i].Price;
+						if(minShellPrice > storeProductList[i].Price) {
+							minShellPrice = storeProductList[i].Price;
 							
-							string tmpValueStr = lstProductSKU[i].DisplayName.Replace(",", string.Empty).Split(' ')[0];
+							string tmpValueStr = storeProductList[i].DisplayName.Replace(",", string.Empty).Split(' ')[0];
 							if(tmpValueStr != null && tmpValueStr.Length > 0) {
 								bestDealShellPrice = minShellPrice / float.Parse(tmpValueStr);
 							}
@@ -285,14 +285,14 @@ public class IOSPaymentManager : MonoBehaviour {
 				}
 				
 				
-				foreach(IOSProductTemplate product in lstProductSKU)
+				foreach(IOSProductTemplate product in storeProductList)
 				{
 					itemChild = NGUITools.AddChild (gridParent, productItemPrefab);
 
 					int height = (int) (gridParent.transform.parent.GetComponent<UIPanel>().height * 0.9f);
 
 					string productPriceInfo = product.Price.ToString() + product.CurrencyCode;
-					string productSKU = product.DisplayName.Split(' ')[0];
+					string productDescInfo = product.DisplayName.Split(' ')[0];
 					string productDiscountInfo = string.Empty;
 					
 					float tmpBestDealValue = 0;
@@ -322,7 +322,7 @@ public class IOSPaymentManager : MonoBehaviour {
 						productDiscountInfo = "-" + Mathf.Abs(percentInt) + "%";
 					}
 					
-					itemChild.GetComponent<ProductItemController> ().SetProductInfo (height, product.Id, productSKU, productDiscountInfo, productPriceInfo, productType);
+					itemChild.GetComponent<ProductItemController> ().SetProductInfo (height, product.Id, productDescInfo, productDiscountInfo, productPriceInfo, productType);
 					
 					ProductItem productItem = new ProductItem(realValue, product.Price, (float) percentDiscount, product.Id, product.CurrencyCode, productType);
 					productList.AddProduct(productItem);

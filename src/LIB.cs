@@ -8,7 +8,7 @@ public class LIB : MonoBehaviour
 	public const string BULLET_TAG = "BULLET";
 	public const string UI_ROOT_TAG = "UI_ROOT";
 	public const string PLUS_WEAPON_BUTTON_TAG = "PLUS_WEAPON_BUTTON";
-	public const string SPIDE_TAB = "SPIDE";
+	public const string SPIDE_TAG = "SPIDE";
 	public const string COIN_AREA_TAG = "COIN_AREA";
 	public const string BOMB_RANGE_TAG = "BOMB_RANGE";
 	public const string BREAD_RANGE_TAG = "BREAD_RANGE";

@@ -63,7 +63,7 @@ public class ShopDialogController : MonoBehaviour {
 	/// gets the inactive sprite. Index must be within listTab.
 	/// </summary>
 	public void ActiveTab(int index, 
-						TabItem[] listTab, string activeButtonSprite, string disactiveButtonSprite) {
+						TabItem[] listTab, string activeButtonSprite, string inactiveButtonSprite) {
 		listTab[index].tabContent.SetActive(true);
 		listTab[index].tabItem.GetComponent<UISprite>().spriteName = activeButtonSprite;
 		listTab[index].tabItem.GetComponent<UIButton>().normalSprite = activeButtonSprite;
@@ -75,8 +75,8 @@ public class ShopDialogController : MonoBehaviour {
 				continue;
 			}
 			listTab[i].tabContent.SetActive (false);
-			listTab [i].tabItem.GetComponent<UISprite> ().spriteName = disactiveButtonSprite;
-			listTab [i].tabItem.GetComponent<UIButton> ().normalSprite = disactiveButtonSprite;
+			listTab [i].tabItem.GetComponent<UISprite> ().spriteName = inactiveButtonSprite;
+			listTab [i].tabItem.GetComponent<UIButton> ().normalSprite = inactiveButtonSprite;
 		}
 	}
 

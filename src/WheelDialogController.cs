@@ -48,11 +48,11 @@ public class WheelDialogController : MonoBehaviour {
 		}
 		// A whole degree from 0 to 359 picks the segment; angleRange bounds are inclusive, and if
 		// no range matches, colorIndex keeps its previous value.
-		int randSeed = Random.Range (0, 360);
+		int randomAngle = Random.Range (0, 360);
 
 		for (int i = 0; i < listColor.Length; i++)
 		{
-			if (randSeed >= listColor[i].angleRange.x && randSeed <= listColor[i].angleRange.y)
+			if (randomAngle >= listColor[i].angleRange.x && randomAngle <= listColor[i].angleRange.y)
 			{
 				colorIndex = i;
 				break;
