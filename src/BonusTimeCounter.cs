@@ -92,7 +92,7 @@ public class BonusTimeCounter : MonoBehaviour {
 			DateTime myDate = DateTime.ParseExact (www.text, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 			// Saved with a space instead of the "T" so it matches the format parsed above.
 			ES2.Save(myDate.ToString("s").Replace("T", " "), "Core.dll?tag=BONUS_TIME_COUNTER_DIR");
-			RestartCounter(1800); // max bonus time counter: 60*30
+			RestartCounter(LIB.MAX_BONUS_TIMER);
 			isConfirmed = false;
 			ResetIcon ();
 			

@@ -1086,7 +1086,7 @@ public class GameController : MonoBehaviour {
 				// not shorten the wait.
 				TimeSpan diff = myDate - lastLogin;
 				//Kiểm tra thời gian bắt đầu nhận thưởng là 3600s kể từ thời gian HIỆN TẠI
-				if (diff.TotalSeconds >= 3600) {
+				if (diff.TotalSeconds >= LIB.dailyBonusTime) {
 					ToggleWheelDialog ();
 					ES2.Save<string> (myDate.ToString ("s").Replace ("T", " "), "Core.dll?tag=BONUS_TIME_DIR");
 				}
@@ -1159,7 +1159,7 @@ public class GameController : MonoBehaviour {
 				DateTime lastLogin = DateTime.ParseExact (ES2.Load<string> ("Core.dll?tag=BONUS_TIME_COUNTER_DIR"), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 				TimeSpan diff = myDate - lastLogin;
 				//Kiểm tra thời gian bắt đầu nhận thưởng là 1800s kể từ thời gian HIỆN TẠI
-				if (diff.TotalSeconds >= 1800) {
+				if (diff.TotalSeconds >= LIB.MAX_BONUS_TIMER) {
 					// At 1800 seconds or more the bonus is ready and the counter is marked done
 					// instead of restarted.
 					BonusTimeCounter.timeCTL.Done ();
@@ -1168,7 +1168,7 @@ public class GameController : MonoBehaviour {
 					// 1200 seconds since the stored time leaves 600 to count. This branch never
 					// rewrites the stored time, so the wait keeps its original start across
 					// launches.
-					BonusTimeCounter.timeCTL.RestartCounter (1800f - (float)diff.TotalSeconds);
+					BonusTimeCounter.timeCTL.RestartCounter (LIB.MAX_BONUS_TIMER - (float)diff.TotalSeconds);
 				}
 			}
 		} else {

@@ -31,7 +31,7 @@ public class WheelDialogController : MonoBehaviour {
 	public void StartRotate() {
 		infoGO.SetActive(true);
 		// The info panel and its time label are shown even when a spin is refused.
-		infoGO.transform.FindChild("TimeLabel").GetComponent<UILabel>().text = string.Empty + LIB.getTimeFromSecond(3600);
+		infoGO.transform.FindChild("TimeLabel").GetComponent<UILabel>().text = string.Empty + LIB.getTimeFromSecond(LIB.dailyBonusTime);
 
 		if (!canRotate)
 		{
