@@ -205,7 +205,6 @@ public class FishController : MonoBehaviour {
                 case "LIGHTING_RANGE":
                     break;
                 case "BREAD_EFFECT":
-                    GameObject breadGO = other.gameObject;
                     this.isBreadEffect = false;
                     this.StartMoving();
                     break;

@@ -153,8 +153,7 @@ public class GameController : MonoBehaviour {
 	private void InitAds ()
 	{
 		// iPhone starts Unity Ads with iosGameId, Android with androidGameId.
-		string gameId = null;
-		gameId = Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId;
+		string gameId = Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId;
 
 		if (string.IsNullOrEmpty (gameId)) {
 			Debug.LogError ("Failed to initialize Unity Ads. Game ID is null or empty.");

@@ -296,9 +296,7 @@ public class IOSPaymentManager : MonoBehaviour {
 					string productDiscountInfo = string.Empty;
 					
 					float tmpBestDealValue = 0;
-					float realValue = 0;
-					
-					realValue = float.Parse(product.DisplayName.Replace(",", string.Empty).Split(' ')[0]);
+					float realValue = float.Parse(product.DisplayName.Replace(",", string.Empty).Split(' ')[0]);
 					
 					ProductItem.ProductType productType = ProductItem.ProductType.SHELL;
 					
@@ -310,9 +308,7 @@ public class IOSPaymentManager : MonoBehaviour {
 						productType = ProductItem.ProductType.COIN;
 					}
 					
-					float percentDiscount = 0;
-					
-					percentDiscount = (realValue - tmpBestDealValue) / tmpBestDealValue;
+					float percentDiscount = (realValue - tmpBestDealValue) / tmpBestDealValue;
 					
 					int percentInt = (int) (percentDiscount * 100.0f);
 					
@@ -324,7 +320,7 @@ public class IOSPaymentManager : MonoBehaviour {
 					
 					itemChild.GetComponent<ProductItemController> ().SetProductInfo (height, product.Id, productDescInfo, productDiscountInfo, productPriceInfo, productType);
 					
-					ProductItem productItem = new ProductItem(realValue, product.Price, (float) percentDiscount, product.Id, product.CurrencyCode, productType);
+					ProductItem productItem = new ProductItem(realValue, product.Price, percentDiscount, product.Id, product.CurrencyCode, productType);
 					productList.AddProduct(productItem);
 				}
 				

@@ -72,7 +72,7 @@ public class LevelDetailDialogController : MonoBehaviour {
 		progressLabel.text = GameController.currentExp + "/" + GameController.totalExp;
 		// Integer experience is cast to float before dividing; totalExp of zero gives an infinite
 		// or NaN fill.
-		progressUI.fillAmount = (float)GameController.currentExp / (float)GameController.totalExp;
+		progressUI.fillAmount = (float)GameController.currentExp / GameController.totalExp;
 
 		UpdateFishValue();
 	}

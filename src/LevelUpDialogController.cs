@@ -18,7 +18,7 @@ public class LevelUpDialogController : MonoBehaviour
 	private bool isEnableButton()
 	{
 		// Decrements on every call, so it counts down only while called from Update.
-		return ((timeout -= RealTime.deltaTime) <= 0) ? true : false;
+		return (timeout -= RealTime.deltaTime) <= 0;
 	}
 
 	// Use this for initialization

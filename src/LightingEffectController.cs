@@ -13,7 +13,7 @@ public class LightingEffectController : MonoBehaviour
 
 	private bool isEndCounter()
 	{
-		return ((timeCounter -= RealTime.deltaTime) <= 0) ? true : false;
+		return (timeCounter -= RealTime.deltaTime) <= 0;
 	}
 
 	// Use this for initialization

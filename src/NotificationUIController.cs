@@ -46,7 +46,7 @@ public class NotificationUIController : MonoBehaviour
 	{
 		// Counts a fixed 0.015 per frame, not real time, so the 2.5 delay is about 167 frames
 		// whatever the frame rate.
-		return ((timeCounter -= 0.015f) <= 0) ? true : false;
+		return (timeCounter -= 0.015f) <= 0;
 	}
 
 	/// <summary>
@@ -54,7 +54,6 @@ public class NotificationUIController : MonoBehaviour
 	/// </summary>
 	public void PlayReverse()
 	{
-		timeCounter = 0;
 		isStartReverse = true;
 		timeCounter = TIME_COUNTER;
 	}

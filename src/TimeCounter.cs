@@ -28,7 +28,7 @@ public class TimeCounter : MonoBehaviour
 	{
 		// Shows the whole seconds before decrementing, so the label reads from MAX_TIME + 1 down.
 		timeLabel.text = getTimeFromSecond((int)timeCounter);
-		return ((timeCounter -= RealTime.deltaTime) <= 0) ? true : false;
+		return (timeCounter -= RealTime.deltaTime) <= 0;
 	}
 
 	// Use this for initialization
